@@ -1,0 +1,93 @@
+using UnityEngine;
+
+/// <summary>
+/// Static level state shared by every script: enemy count, score, remaining shots and the bomb
+/// trail markers.
+/// </summary>
+public class DecorManager : MonoBehaviour {
+
+	private static int nbEnnemy;
+	private static int score;
+	private static int tryShots = 15;
+	private static GameObject prefDraw;
+	private static GameObject[] tabGameObj;
+	private static int saveI;
+	private static bool isfinish;
+	private static bool isfinish1;
+
+	void Start () {
+		isfinish = false;
+		isfinish1 = false;
+		score = 0;
+		nbEnnemy = 0;
+		saveI = 0;
+		tryShots = 15;
+		// The trail holds at most 100 markers, so index i must stay below 100.
+		tabGameObj = new GameObject[100];
+	}
+	
+	public static void	setTry(int i)
+	{
+		tryShots += i;
+		isfinish = true;
+	}
+	
+	public static void	upEnnemy()
+	{
+		nbEnnemy++;
+		Debug.Log("NbEnnemy : " + nbEnnemy);
+	}
+	
+	public static void	downEnnemy()
+	{
+		nbEnnemy--;
+		isfinish1 = true;
+		Debug.Log("NBENNEMY" + nbEnnemy);
+	}
+
+	public static void setScore(int points)
+	{
+		// Points only count while at least one enemy is alive.
+		if(nbEnnemy > 0)
+			score += points;
+	}
+
+	public static void erasePointBomb(GameObject tmp, Vector3 pos, int i)
+	{
+
+		// When a new trail starts at index 0, markers from index saveI down to 1 are removed; slot
+		// 0 is not cleared by this loop.
+		if(i == 0)
+		{
+			for(int y = saveI;y != 0;y--)
+			{
+				Destroy(tabGameObj[y]);
+			}
+		}
+		saveI = i;
+		tabGameObj[saveI] = (GameObject)Instantiate(tmp, pos, new Quaternion(0,0,0,0));
+
+		tabGameObj[saveI].active = true;
+		
+	}
+	void OnGUI()
+	{
+		// isfinish1 stops the return to the menu at load, before any enemy has been counted.
+		if(nbEnnemy <= 0 && isfinish1)
+		{
+			Debug.Log("NBENNEMY" + nbEnnemy);
+			Application.LoadLevel("Menu");
+		}
+
+		else if(tryShots == 0 && isfinish)
+		{
+			Debug.Log("tryshot");
+			Application.LoadLevel("Menu");
+		}
+	}
+
+	// Update is called once per frame
+	void Update () {
+		Debug.Log(Application.loadedLevelName);
+	}
+}
