@@ -30,8 +30,6 @@ namespace UnityEngine {
 				far = MathF.Min(far, MathF.Max(t1, t2));
 				if (near > far) return false;
 			}
-			hitInfo.distance = near;
-			hitInfo.point = ray.origin + ray.direction * near;
 			return true;
 		}
 	}

@@ -88,10 +88,7 @@ namespace UnityEngine {
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; direction.Normalize(); this.direction = direction; }
 	}
 
-	public struct RaycastHit {
-		public Vector3 point;
-		public float distance;
-	}
+	public struct RaycastHit { }
 
 	public static class Mathf {
 		public const float PI = MathF.PI;
