@@ -20,8 +20,7 @@ while ((line = Console.ReadLine()) != null) {
 		switch (w[0]) {
 		case "down":
 			Input.buttonHeld = true;
-			Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0);
-			break;
+			goto case "move";
 		case "move":
 			Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0);
 			break;
