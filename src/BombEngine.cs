@@ -39,7 +39,7 @@ public class BombEngine : MonoBehaviour {
 		life -= 25;
 		DecorManager.setScore(25);
 		drawPoints = false;
-		shotExplose = (GameObject)Instantiate(impact, transform.localPosition, new Quaternion(0,0,0,0));
+		shotExplose = (GameObject)Instantiate(impact, transform.localPosition, Quaternion.identity);
 		shotExplose.animation.Play();
 		Destroy(shotExplose, 1);
 	}

@@ -251,9 +251,8 @@ public class Ennemy : DecorManager {
 	
 	void Update () {
 	
-		// The explosion starts only below half life, so falling below y -20 alone does nothing
-		// while life is above 100.
-		if(life < saveLife/2)
+		// The explosion starts at no life, or once fallen below y -20 at any life.
+		if(life < saveLife/2 || transform.localPosition.y < -20)
 		{
 			if(life <= 0 || transform.localPosition.y < -20)
 			{

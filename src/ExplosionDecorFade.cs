@@ -116,13 +116,11 @@ public class ExplosionDecorFade : MonoBehaviour {
 		float f = animation["Take 001"].normalizedTime * 40;
 		if(f > fadeStart && f < fadeEnd)
 		{
-			// Each call lowers alpha by startAlpha divided by the window width, e.g. 1/14 for the
-			// 16 to 30 window. The amount is per call, not per unit time, and colorStart is shared
-			// by all parts, so the fades add up.
+			// Each part's alpha falls from startAlpha to 0 across its window, e.g. frames 16 to 30,
+			// by where f stands in it, so each part fades on its own.
 			float tmp = fadeEnd - fadeStart;
-			tmp = startAlpha / tmp;
-			colorStart.a -= tmp;
-			toFade.renderer.material.SetColor("_TintColor", new Color(colorStart.r, colorStart.g, colorStart.b, colorStart.a));
+			tmp = startAlpha * (fadeEnd - f) / tmp;
+			toFade.renderer.material.SetColor("_TintColor", new Color(colorStart.r, colorStart.g, colorStart.b, tmp));
 		}
 	}
 	

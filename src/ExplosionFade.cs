@@ -95,12 +95,10 @@ public class ExplosionFade : MonoBehaviour {
 		if(f > fadeStart && f < fadeEnd)
 		{
 			float tmp = fadeEnd - fadeStart;
-			// The step is startAlpha divided by the window width, e.g. 1/14 over frames 21 to 35.
-			// It is taken from the one shared colorStart every frame, for each part whose window
-			// is active.
-			tmp = startAlpha / tmp;
-			colorStart.a -= tmp;
-			toFade.renderer.material.SetColor("_TintColor", new Color(colorStart.r, colorStart.g, colorStart.b, colorStart.a));
+			// Each part's alpha falls from startAlpha to 0 across its window, e.g. frames 21 to 35,
+			// by where f stands in it.
+			tmp = startAlpha * (fadeEnd - f) / tmp;
+			toFade.renderer.material.SetColor("_TintColor", new Color(colorStart.r, colorStart.g, colorStart.b, tmp));
 		}
 	}
 	

@@ -57,7 +57,7 @@ public class Lanceur : MonoBehaviour {
 		ExplosionFade.GetTransformInHierarchie(rootElastique, "helpper_elastique", out rootHelpperElastique);
 		ExplosionFade.GetTransformInHierarchie(this.transform, "root_gelule_wait0", out rootGeluleWait);
 
-		BombsLoad = (GameObject) Instantiate(geluleLoad, new Vector3(0,0,0), new Quaternion(0,0,0,0));
+		BombsLoad = (GameObject) Instantiate(geluleLoad, new Vector3(0,0,0), Quaternion.identity);
 		BombsLoad.transform.parent = this.transform;
 		BombsLoad.transform.localPosition = new Vector3(0, 0, 0);
 		BombsLoad.active = false;

@@ -55,17 +55,16 @@ public class DecorManager : MonoBehaviour {
 	public static void erasePointBomb(GameObject tmp, Vector3 pos, int i)
 	{
 
-		// When a new trail starts at index 0, markers from index saveI down to 1 are removed; slot
-		// 0 is not cleared by this loop.
+		// When a new trail starts at index 0, the markers from index saveI down to 0 are removed.
 		if(i == 0)
 		{
-			for(int y = saveI;y != 0;y--)
+			for(int y = saveI;y >= 0;y--)
 			{
 				Destroy(tabGameObj[y]);
 			}
 		}
 		saveI = i;
-		tabGameObj[saveI] = (GameObject)Instantiate(tmp, pos, new Quaternion(0,0,0,0));
+		tabGameObj[saveI] = (GameObject)Instantiate(tmp, pos, Quaternion.identity);
 
 		tabGameObj[saveI].active = true;
 		

@@ -71,7 +71,9 @@ public class LevelTests {
 		Play.Wait(1);
 		Assert.Null(GameObject.Find("Cube_A"));
 		Play.Wait(40);
-		Assert.True(TintAlpha(explosion) < 1);
+		// fumee_big fades from 1 to 0 across frames 16 to 30 of the clip's 40.
+		float f = explosion.animation["Take 001"].normalizedTime * 40;
+		Assert.Equal((30 - f) / 14, TintAlpha(explosion), 0.05);
 		Assert.Contains("Destruction de SRect_B", Play.Log);
 		// Seven impacts on Cube_A (400) and SRect_B (200), then their destruction, 400 and 200.
 		Assert.Equal(7 * 600 + 600, score.getScore());
@@ -115,13 +117,23 @@ public class LevelTests {
 		WaitFor(() => GameObject.Find("xpl(Clone)") != null);
 		GameObject explosion = GameObject.Find("xpl(Clone)");
 		Play.Wait(50);
-		Assert.True(TintAlpha(explosion) < 1);
+		float f = explosion.animation["animExplose"].normalizedTime * 40;
+		Assert.Equal((30 - f) / 14, TintAlpha(explosion), 0.05);
 		WaitFor(() => Application.loadedLevelName == "Menu");
 		Play.Wait(1);
 		Assert.NotNull(GameObject.Find("tip1(Clone)"));
 		Play.Click(512, 384);
 		Play.Wait(30);
 		Assert.NotNull(GameObject.Find("introText(Clone)"));
+	}
+
+	[Fact]
+	public void EnemyKnockedOffTheLevelAtFullLifeExplodesAndEndsIt() {
+		Play.Load("Proto_level0");
+		Play.Wait(1);
+		GameObject.Find("Ennemy").transform.localPosition = new Vector3(-24, -21, 0);
+		WaitFor(() => Application.loadedLevelName == "Menu");
+		Assert.Contains("NBENNEMY0", Play.Log);
 	}
 
 	[Fact]
