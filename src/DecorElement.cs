@@ -14,7 +14,7 @@ public class DecorElement : MonoBehaviour {
 	private bool launchAnim = true;
 
 	public GameObject explose;
-	private GameObject destroy;
+	private GameObject explosion;
 
 
 	private Score score;
@@ -24,8 +24,8 @@ public class DecorElement : MonoBehaviour {
 		life = 140;
 		saveLife = life;
 		// The explosion is created up front and kept inactive until launchExplose needs it.
-		destroy = (GameObject)Instantiate(explose, transform.localPosition, explose.transform.localRotation);
-		destroy.active = false;
+		explosion = (GameObject)Instantiate(explose, transform.localPosition, explose.transform.localRotation);
+		explosion.active = false;
 		score = GameObject.Find("Score").GetComponent<Score>();
 	}
 
@@ -54,9 +54,9 @@ public class DecorElement : MonoBehaviour {
 	{
 		if(launchAnim)
 		{
-			destroy.transform.localPosition = transform.localPosition;
-			destroy.active = true;
-			destroy.animation.Play();
+			explosion.transform.localPosition = transform.localPosition;
+			explosion.active = true;
+			explosion.animation.Play();
 			launchAnim = false;
 
 			if(gameObject.name.Contains("Boule"))
@@ -71,13 +71,13 @@ public class DecorElement : MonoBehaviour {
 		}
 		// A clip time of 0 is taken to mean the explosion clip has stopped, which is when the
 		// points are awarded and both objects are destroyed.
-		if(destroy.animation["Take 001"].time == 0)
+		if(explosion.animation["Take 001"].time == 0)
 		{
 			score.Destruction(this.name, this.transform);
-			Destroy(destroy, 1);
+			Destroy(explosion, 1);
 			Destroy(gameObject);
 		}
-		else if(destroy.animation["Take 001"].time > 0.2f)
+		else if(explosion.animation["Take 001"].time > 0.2f)
 			renderer.enabled = false;
 	}
 	

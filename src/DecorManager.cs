@@ -12,12 +12,12 @@ public class DecorManager : MonoBehaviour {
 	private static GameObject prefDraw;
 	private static GameObject[] tabGameObj;
 	private static int saveI;
-	private static bool isfinish;
-	private static bool isfinish1;
+	private static bool triesCounted;
+	private static bool ennemyDowned;
 
 	void Start () {
-		isfinish = false;
-		isfinish1 = false;
+		triesCounted = false;
+		ennemyDowned = false;
 		score = 0;
 		nbEnnemy = 0;
 		saveI = 0;
@@ -29,7 +29,7 @@ public class DecorManager : MonoBehaviour {
 	public static void	setTry(int i)
 	{
 		tryShots += i;
-		isfinish = true;
+		triesCounted = true;
 	}
 	
 	public static void	upEnnemy()
@@ -41,7 +41,7 @@ public class DecorManager : MonoBehaviour {
 	public static void	downEnnemy()
 	{
 		nbEnnemy--;
-		isfinish1 = true;
+		ennemyDowned = true;
 		Debug.Log("NBENNEMY" + nbEnnemy);
 	}
 
@@ -71,14 +71,14 @@ public class DecorManager : MonoBehaviour {
 	}
 	void OnGUI()
 	{
-		// isfinish1 stops the return to the menu at load, before any enemy has been counted.
-		if(nbEnnemy <= 0 && isfinish1)
+		// ennemyDowned stops the return to the menu at load, before any enemy has been counted.
+		if(nbEnnemy <= 0 && ennemyDowned)
 		{
 			Debug.Log("NBENNEMY" + nbEnnemy);
 			Application.LoadLevel("Menu");
 		}
 
-		else if(tryShots == 0 && isfinish)
+		else if(tryShots == 0 && triesCounted)
 		{
 			Debug.Log("tryshot");
 			Application.LoadLevel("Menu");

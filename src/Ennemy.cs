@@ -26,14 +26,14 @@ public class Ennemy : DecorManager {
 	
 	private GameObject bombGelule;
 
-	private GameObject destoy;
+	private GameObject explosion;
 
 	
 	void Start () {
 
 		DecorManager.upEnnemy();
-		destoy = (GameObject)Instantiate(xpl, transform.localPosition, xpl.transform.localRotation);
-		destoy.active = false;
+		explosion = (GameObject)Instantiate(xpl, transform.localPosition, xpl.transform.localRotation);
+		explosion.active = false;
 
 		life = 200;
 		saveLife = life;
@@ -225,9 +225,9 @@ public class Ennemy : DecorManager {
 
 		if(launchAnim)
 		{
-			destoy.transform.localPosition = transform.localPosition;
-			destoy.active = true;
-			destoy.animation.Play();
+			explosion.transform.localPosition = transform.localPosition;
+			explosion.active = true;
+			explosion.animation.Play();
 			launchAnim = false;
 			renderer.enabled = false;
 
@@ -238,9 +238,9 @@ public class Ennemy : DecorManager {
 			tmp.gameObject.active = false;
 
 		}
-		else if(!destoy.animation.isPlaying)
+		else if(!explosion.animation.isPlaying)
 		{
-			Destroy(destoy, 1);
+			Destroy(explosion, 1);
 			DecorManager.downEnnemy();
 			DecorManager.setScore(100);
 			Destroy(gameObject);

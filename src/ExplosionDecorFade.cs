@@ -95,10 +95,10 @@ public class ExplosionDecorFade : MonoBehaviour {
 		GetTransformInHierarchie(transform, "etoileB_02", out etoilesB2);
 		colorStart = fumeeBig.renderer.material.GetColor("_TintColor");
 		
-		GetTransformInHierarchie(transform, "etoileB_04", out etoilesB3);
+		GetTransformInHierarchie(transform, "etoileB_04", out etoilesB4);
 		colorStart = fumeeBig.renderer.material.GetColor("_TintColor");
 		
-		GetTransformInHierarchie(transform, "etoileB_03", out etoilesB4);
+		GetTransformInHierarchie(transform, "etoileB_03", out etoilesB3);
 		colorStart = fumeeBig.renderer.material.GetColor("_TintColor");
 		
 		GetTransformInHierarchie(transform, "fumee_rond", out fumeeRond);

@@ -34,7 +34,7 @@ public class Menu : MonoBehaviour {
 	 */
 
 	private bool continueStep = false;
-	private int Count;
+	private int selectedLevel;
 	private bool isInstance = false;
 
 	// Use this for initialization
@@ -138,7 +138,7 @@ public class Menu : MonoBehaviour {
 
 							fade.fadeOut();
 							state = 2;
-							Count = c;
+							selectedLevel = c;
 						}
 					}
 				}
@@ -159,9 +159,9 @@ public class Menu : MonoBehaviour {
 
 				// The prefab name picks the scene: Unblock1, 2, 3 map to levels 0, 1, 2 and tip
 				// states 3, 4, 5.
-				if(cadreLvls[Count].name.Contains("Unblock1"))
+				if(cadreLvls[selectedLevel].name.Contains("Unblock1"))
 				{
-					Debug.Log(cadreLvls[Count].name);
+					Debug.Log(cadreLvls[selectedLevel].name);
 					mealsGO[0].active = true;
 					if(Input.GetMouseButton(0)){
 						mealsGO[0].active = false;
@@ -169,7 +169,7 @@ public class Menu : MonoBehaviour {
 						state = 3;
 					}
 				}
-				else if(cadreLvls[Count].name.Contains("Unblock2"))
+				else if(cadreLvls[selectedLevel].name.Contains("Unblock2"))
 				{
 					mealsGO[1].active = true;
 					if(Input.GetMouseButton(0)){
@@ -178,7 +178,7 @@ public class Menu : MonoBehaviour {
 						state = 4;
 					}
 				}
-				else if(cadreLvls[Count].name.Contains("Unblock3"))
+				else if(cadreLvls[selectedLevel].name.Contains("Unblock3"))
 				{
 					mealsGO[2].active = true;
 					if(Input.GetMouseButton(0)){
