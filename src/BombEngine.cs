@@ -24,9 +24,9 @@ public class BombEngine : MonoBehaviour {
 	public bool isAfk;
 	private float magnitude;
 	private bool drawPoints = false;
-	private int iDeadFunc = 0;
+	private int stillFrames = 0;
 	private int countDrawPoint = 0;
-	private int i = 0;
+	private int drawPointIndex = 0;
 	void Start()
 	{
 		originPosition = transform.position;
@@ -59,13 +59,13 @@ public class BombEngine : MonoBehaviour {
 	void deadFunction()
 	{
 		if(isAlreadyHere == transform.localPosition && FollowCamera.getState() == 3)
-			iDeadFunc++;
+			stillFrames++;
 		else
 		{
 			isAlreadyHere = transform.localPosition;
-			iDeadFunc = 0;
+			stillFrames = 0;
 		}
-		if(iDeadFunc == 100 || transform.position.y < - 20 || life <= 0)
+		if(stillFrames == 100 || transform.position.y < - 20 || life <= 0)
 		{
 			FollowCamera.setState(4);
 			Debug.Log("DEAD");
@@ -103,8 +103,8 @@ public class BombEngine : MonoBehaviour {
 			// the spacing is not per frame.
 			if(countDrawPoint % 10 == 0)
 			{
-				DecorManager.erasePointBomb(drawPointPrefab, transform.localPosition, i);
-				i++;
+				DecorManager.erasePointBomb(drawPointPrefab, transform.localPosition, drawPointIndex);
+				drawPointIndex++;
 			}
 		}
 		else

@@ -22,7 +22,7 @@ public class FollowCamera : MonoBehaviour {
 
 	private bool backView = true;
 	private static int saveState;
-	private float tmpCount;
+	private float holdCount;
 
 	private float viewSaveX;
 
@@ -59,7 +59,7 @@ public class FollowCamera : MonoBehaviour {
 		// normalised rotation.
 		initRot.x = 10.08f;
 		initFoV = 34f;
-		tmpCount= initFoV;
+		holdCount= initFoV;
 		viewSaveX = this.camera.transform.localPosition.x;
 
 		this.camera.fieldOfView = initFoV;
@@ -140,10 +140,10 @@ public class FollowCamera : MonoBehaviour {
 			this.camera.fieldOfView = initFoV;
 			if(angle > Mathf.PI)
 			{
-				// After the descent, tmpCount (starting at 34) counts down 0.5 per frame, a pause
+				// After the descent, holdCount (starting at 34) counts down 0.5 per frame, a pause
 				// of about 68 frames before moving on.
-				if(tmpCount > 0f)
-					tmpCount -= 0.5f;
+				if(holdCount > 0f)
+					holdCount -= 0.5f;
 				else
 				{
 					state = 1;
@@ -178,7 +178,7 @@ public class FollowCamera : MonoBehaviour {
 		case 2:
 			this.camera.transform.localPosition = camInit;
 			this.camera.fieldOfView = initFoV;
-			tmpCount = 0;
+			holdCount = 0;
 			viewSaveX = this.camera.transform.localPosition.x;
 			viewIcon.transform.localPosition = new Vector3(this.transform.localPosition.x-3.2f, this.transform.localPosition.y-2.7f, this.transform.localPosition.z-10);
 			viewIcon.active = true;
@@ -217,9 +217,9 @@ public class FollowCamera : MonoBehaviour {
 
 		case 4:
 			// 70/0.5 = 140 frames of hold before returning to idle.
-			if(tmpCount < 70f)
+			if(holdCount < 70f)
 			{
-				tmpCount += 0.5f;
+				holdCount += 0.5f;
 			}
 			else
 			{
@@ -242,9 +242,9 @@ public class FollowCamera : MonoBehaviour {
 
 				// Holds over the targets for 140 frames, then pans right at 0.2 per frame back to
 				// the launcher x saved in state 2.
-				if(tmpCount < 70f)
+				if(holdCount < 70f)
 				{
-					tmpCount += 0.5f;
+					holdCount += 0.5f;
 				}
 				else
 				{
@@ -256,7 +256,7 @@ public class FollowCamera : MonoBehaviour {
 					}
 					else
 					{
-						tmpCount = 0;
+						holdCount = 0;
 						state = saveState;
 					}
 				}

@@ -17,9 +17,9 @@ public class Lanceur : MonoBehaviour {
     bool bClicked = false;
     Vector3 lastKnownPosition;
     Vector3 originPosition;
-    GameObject Bombs;
+    GameObject bomb;
     BombEngine currentBomb;
-	private int countShoter;
+	private int shotsFired;
 	private RaycastHit rch;
 	private AnimationClip anim;
 	private float magnitude;
@@ -37,7 +37,7 @@ public class Lanceur : MonoBehaviour {
 	private bool playAnim = true;
     private bool launch = false;
 
-	private GameObject BombsLoad;
+	private GameObject bombLoad;
 	// Use this for initialization
 
 	// Pour l'animation des gélules en attente
@@ -45,7 +45,7 @@ public class Lanceur : MonoBehaviour {
 	void Start () {
 
 		tmpRot = -90;
-		countShoter = 0;
+		shotsFired = 0;
         nbShots = 15;
 
 		this.animation["Take 001"].speed = 0;
@@ -57,10 +57,10 @@ public class Lanceur : MonoBehaviour {
 		ExplosionFade.GetTransformInHierarchie(rootElastique, "helpper_elastique", out rootHelpperElastique);
 		ExplosionFade.GetTransformInHierarchie(this.transform, "root_gelule_wait0", out rootGeluleWait);
 
-		BombsLoad = (GameObject) Instantiate(geluleLoad, new Vector3(0,0,0), Quaternion.identity);
-		BombsLoad.transform.parent = this.transform;
-		BombsLoad.transform.localPosition = new Vector3(0, 0, 0);
-		BombsLoad.active = false;
+		bombLoad = (GameObject) Instantiate(geluleLoad, new Vector3(0,0,0), Quaternion.identity);
+		bombLoad.transform.parent = this.transform;
+		bombLoad.transform.localPosition = new Vector3(0, 0, 0);
+		bombLoad.active = false;
 
 		savePos = rootHelpperElastique.localPosition;
 
@@ -109,7 +109,7 @@ public class Lanceur : MonoBehaviour {
 
 					playAnim = true;
 					bClicked = true;
-					BombsLoad.active = false;
+					bombLoad.active = false;
 				}
             }
             else
@@ -118,10 +118,10 @@ public class Lanceur : MonoBehaviour {
 				if(FollowCamera.state == 2 && playAnim)
 				{
 					Debug.Log("// animation de chargement de la gélule dans le lanceur");
-					BombsLoad.active = true;
+					bombLoad.active = true;
 					this.animation["Take 001"].speed =  1;
 					gelulesWaiting.moveGelule = true;
-					BombsLoad.animation.Play();
+					bombLoad.animation.Play();
 					playAnim = false;
 					tmpRot = -90;
 					this.animation["Take 001"].time = 0;
@@ -140,13 +140,13 @@ public class Lanceur : MonoBehaviour {
 					statePlace = false;
 					// The reserve capsule is spawned once per loading cycle; statePlace blocks
 					// repeats until the cycle ends.
-					Bombs = (GameObject) Instantiate(prefabs, new Vector3(BombsLoad.transform.localPosition.x, BombsLoad.transform.localPosition.y, BombsLoad.transform.localPosition.z), rootElastique.rotation);
+					bomb = (GameObject) Instantiate(prefabs, new Vector3(bombLoad.transform.localPosition.x, bombLoad.transform.localPosition.y, bombLoad.transform.localPosition.z), rootElastique.rotation);
 				}
 			}
         }
         else
         {
-            if (touch && countShoter < nbShots)
+            if (touch && shotsFired < nbShots)
             {
                 Debug.Log("Tire le chargeur");
 
@@ -171,12 +171,12 @@ public class Lanceur : MonoBehaviour {
 				// elastic rotation.
 				tmpRot = Mathf.Atan2(lastKnownDirection.x ,lastKnownDirection.y) * Mathf.Rad2Deg;
 
-				if(Bombs == null)
+				if(bomb == null)
 				{
-					Bombs = (GameObject) Instantiate( prefabs ) ;
+					bomb = (GameObject) Instantiate( prefabs ) ;
 				}
 
-                Bombs.transform.position = rootGelule.position; // devenir le chenapan pour besoin d'affichage
+                bomb.transform.position = rootGelule.position; // devenir le chenapan pour besoin d'affichage
 				launch = true;
 				
             }
@@ -196,9 +196,9 @@ public class Lanceur : MonoBehaviour {
 				((BoxCollider)rootHelpperElastique.GetComponent<BoxCollider>()).enabled = false;
 				
 
-                Bombs.GetComponent<BombEngine>().initLaunch(lastKnownPosition, originPosition, magnitude);
+                bomb.GetComponent<BombEngine>().initLaunch(lastKnownPosition, originPosition, magnitude);
 				
-				countShoter++;
+				shotsFired++;
 				// -1 is passed as a delta to the remaining-try counter, while Start passes the
 				// full count.
 				DecorManager.setTry(-1);

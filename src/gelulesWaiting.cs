@@ -8,24 +8,24 @@ public class gelulesWaiting : MonoBehaviour
 	public GameObject	geluleWait0;
 	GameObject[]		geluleWait;
 	
-	Transform			tmpGeluleWait;
+	Transform			geluleWaitAnchor;
 	
 	public static		bool	moveGelule;
 	public static		int		countBalls;
 
-	int 				tmpCount;
+	int 				lastGelule;
 	void Start ()
 	{	
 		countBalls		= Lanceur.nbShots;
 		// Capsules are removed from the highest index down, so the row shrinks from its far end.
-		tmpCount		= countBalls - 1;
+		lastGelule		= countBalls - 1;
 		geluleWait = new GameObject[countBalls];
 		
-		ExplosionFade.GetTransformInHierarchie(transform, "root_gelule_wait0", out tmpGeluleWait);
+		ExplosionFade.GetTransformInHierarchie(transform, "root_gelule_wait0", out geluleWaitAnchor);
 		
 		for(int i = 0; i != countBalls; i++)
 		{
-		geluleWait[i]					= (GameObject)Instantiate(geluleWait0, new Vector3(tmpGeluleWait.transform.localPosition.x + i * 1, tmpGeluleWait.transform.localPosition.y, tmpGeluleWait.transform.localPosition.z - i * 1), tmpGeluleWait.transform.localRotation);
+		geluleWait[i]					= (GameObject)Instantiate(geluleWait0, new Vector3(geluleWaitAnchor.transform.localPosition.x + i * 1, geluleWaitAnchor.transform.localPosition.y, geluleWaitAnchor.transform.localPosition.z - i * 1), geluleWaitAnchor.transform.localRotation);
 		geluleWait[i].active			= true;
 		}		
 		animation.Play();
@@ -43,16 +43,16 @@ public class gelulesWaiting : MonoBehaviour
 				{
 				// Keeps capsules 1.5 units apart along x from the anchor, starting one step beyond
 				// it.
-				geluleWait[i].transform.localPosition = new Vector3(tmpGeluleWait.transform.position.x + (i+1) * 1.5f, geluleWait[i].transform.position.y, tmpGeluleWait.transform.position.z);
+				geluleWait[i].transform.localPosition = new Vector3(geluleWaitAnchor.transform.position.x + (i+1) * 1.5f, geluleWait[i].transform.position.y, geluleWaitAnchor.transform.position.z);
 				}
 				else
 				{
-					if(geluleWait[tmpCount] != null)
+					if(geluleWait[lastGelule] != null)
 					{
-						Destroy(geluleWait[tmpCount]);
+						Destroy(geluleWait[lastGelule]);
 					}
 					
-					tmpCount--;
+					lastGelule--;
 					// The flag is cleared here, so one request removes exactly one capsule.
 					moveGelule = false;
 				}
