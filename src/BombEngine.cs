@@ -37,7 +37,7 @@ public class BombEngine : MonoBehaviour {
 	{
 		// A first contact costs 25 life; with life starting at 150, six direct hits end the bomb.
 		life -= 25;
-		DecorManager.setScore(25);
+		DecorManager.addScore(25);
 		drawPoints = false;
 		shotExplose = (GameObject)Instantiate(impact, transform.localPosition, Quaternion.identity);
 		shotExplose.animation.Play();
@@ -49,7 +49,7 @@ public class BombEngine : MonoBehaviour {
 		// Runs every physics step while touching, so resting against something drains 2 life per
 		// step.
 		life -= 2;
-		DecorManager.setScore(2);
+		DecorManager.addScore(2);
 	}
 	
 	/// <summary>
@@ -103,7 +103,7 @@ public class BombEngine : MonoBehaviour {
 			// the spacing is not per frame.
 			if(countDrawPoint % 10 == 0)
 			{
-				DecorManager.erasePointBomb(drawPointPrefab, transform.localPosition, drawPointIndex);
+				DecorManager.drawPointBomb(drawPointPrefab, transform.localPosition, drawPointIndex);
 				drawPointIndex++;
 			}
 		}

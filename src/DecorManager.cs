@@ -26,7 +26,7 @@ public class DecorManager : MonoBehaviour {
 		tabGameObj = new GameObject[100];
 	}
 	
-	public static void	setTry(int i)
+	public static void	addTry(int i)
 	{
 		tryShots += i;
 		triesCounted = true;
@@ -45,14 +45,14 @@ public class DecorManager : MonoBehaviour {
 		Debug.Log("NBENNEMY" + nbEnnemy);
 	}
 
-	public static void setScore(int points)
+	public static void addScore(int points)
 	{
 		// Points only count while at least one enemy is alive.
 		if(nbEnnemy > 0)
 			score += points;
 	}
 
-	public static void erasePointBomb(GameObject tmp, Vector3 pos, int i)
+	public static void drawPointBomb(GameObject tmp, Vector3 pos, int i)
 	{
 
 		// When a new trail starts at index 0, the markers from index saveI down to 0 are removed.

@@ -242,7 +242,7 @@ public class Ennemy : DecorManager {
 		{
 			Destroy(explosion, 1);
 			DecorManager.downEnnemy();
-			DecorManager.setScore(100);
+			DecorManager.addScore(100);
 			Destroy(gameObject);
 		}
 	}

@@ -50,7 +50,7 @@ public class Lanceur : MonoBehaviour {
 
 		this.animation["Take 001"].speed = 0;
 
-		DecorManager.setTry(nbShots);
+		DecorManager.addTry(nbShots);
 
 		ExplosionFade.GetTransformInHierarchie(this.transform, "root_gelule", out rootGelule);
 		ExplosionFade.GetTransformInHierarchie(this.transform, "root_elastique", out rootElastique);
@@ -201,7 +201,7 @@ public class Lanceur : MonoBehaviour {
 				shotsFired++;
 				// -1 is passed as a delta to the remaining-try counter, while Start passes the
 				// full count.
-				DecorManager.setTry(-1);
+				DecorManager.addTry(-1);
             }
 			else if(this.animation["Take 001"].time * 30 >=299)
 			{
