@@ -118,9 +118,8 @@ public class ExplosionDecorFade : MonoBehaviour {
 		{
 			// Each part's alpha falls from startAlpha to 0 across its window, e.g. frames 16 to 30,
 			// by where f stands in it, so each part fades on its own.
-			float tmp = fadeEnd - fadeStart;
-			tmp = startAlpha * (fadeEnd - f) / tmp;
-			toFade.renderer.material.SetColor("_TintColor", new Color(colorStart.r, colorStart.g, colorStart.b, tmp));
+			float alpha = startAlpha * (fadeEnd - f) / (fadeEnd - fadeStart);
+			toFade.renderer.material.SetColor("_TintColor", new Color(colorStart.r, colorStart.g, colorStart.b, alpha));
 		}
 	}
 	

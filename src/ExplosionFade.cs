@@ -94,11 +94,10 @@ public class ExplosionFade : MonoBehaviour {
 		float f = animation["animExplose"].normalizedTime * 40;
 		if(f > fadeStart && f < fadeEnd)
 		{
-			float tmp = fadeEnd - fadeStart;
 			// Each part's alpha falls from startAlpha to 0 across its window, e.g. frames 21 to 35,
 			// by where f stands in it.
-			tmp = startAlpha * (fadeEnd - f) / tmp;
-			toFade.renderer.material.SetColor("_TintColor", new Color(colorStart.r, colorStart.g, colorStart.b, tmp));
+			float alpha = startAlpha * (fadeEnd - f) / (fadeEnd - fadeStart);
+			toFade.renderer.material.SetColor("_TintColor", new Color(colorStart.r, colorStart.g, colorStart.b, alpha));
 		}
 	}
 	

@@ -57,9 +57,9 @@ public class Lanceur : MonoBehaviour {
 		ExplosionFade.GetTransformInHierarchie(rootElastique, "helpper_elastique", out rootHelpperElastique);
 		ExplosionFade.GetTransformInHierarchie(this.transform, "root_gelule_wait0", out rootGeluleWait);
 
-		bombLoad = (GameObject) Instantiate(geluleLoad, new Vector3(0,0,0), Quaternion.identity);
+		bombLoad = (GameObject) Instantiate(geluleLoad, Vector3.zero, Quaternion.identity);
 		bombLoad.transform.parent = this.transform;
-		bombLoad.transform.localPosition = new Vector3(0, 0, 0);
+		bombLoad.transform.localPosition = Vector3.zero;
 		bombLoad.active = false;
 
 		savePos = rootHelpperElastique.localPosition;
@@ -140,7 +140,7 @@ public class Lanceur : MonoBehaviour {
 					statePlace = false;
 					// The reserve capsule is spawned once per loading cycle; statePlace blocks
 					// repeats until the cycle ends.
-					bomb = (GameObject) Instantiate(prefabs, new Vector3(bombLoad.transform.localPosition.x, bombLoad.transform.localPosition.y, bombLoad.transform.localPosition.z), rootElastique.rotation);
+					bomb = (GameObject) Instantiate(prefabs, bombLoad.transform.localPosition, rootElastique.rotation);
 				}
 			}
         }
@@ -193,7 +193,7 @@ public class Lanceur : MonoBehaviour {
 				// play resumes at frame 180.
 				this.animation["Take 001"].time = (150 + tmpTime)/30f;
 
-				((BoxCollider)rootHelpperElastique.GetComponent<BoxCollider>()).enabled = false;
+				rootHelpperElastique.GetComponent<BoxCollider>().enabled = false;
 				
 
                 bomb.GetComponent<BombEngine>().initLaunch(lastKnownPosition, originPosition, magnitude);

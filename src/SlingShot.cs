@@ -57,7 +57,7 @@ public class SlingShot : MonoBehaviour {
 								//on tire, mais on reste polie
 				
 								//on recupere la position de la caméra par rapport à la profondeur (z)
-								Vector3 tmpPosition = Camera.main.ScreenToWorldPoint (new Vector3 (0, 0, 0));
+								Vector3 tmpPosition = Camera.main.ScreenToWorldPoint (Vector3.zero);
 								//on sauvegarde cette position car on reste polie, mais on sauvegarde aussi l'endroit où est le curseur dans le référentiel de la caméra pour que le lancé de balle soit cohérent par rapport à la caméra
 								lastKnownPosition = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, -tmpPosition.z));
 				
